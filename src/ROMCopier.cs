@@ -306,6 +306,9 @@ public class ROMCopier : Form
         webAdd.Size = new System.Drawing.Size(468, 60);
         webAdd.SizeMode = PictureBoxSizeMode.StretchImage;
 
+        var rd = new Random();
+        webAddIndex = rd.Next(webAddList.Count);
+
         // A failed banner download is ignored so the form still opens offline or when an ad host
         // does not answer.
         try
@@ -325,13 +328,6 @@ public class ROMCopier : Form
         // label for that board; index 0 was set before the handler was attached, so that earlier
         // selection refreshed nothing.
         machineComboBox.SelectedItem = "cps2";
-
-        var rd = new Random();
-
-        // The starting ad index is drawn only after the first image is loaded from index 0, so the
-        // first banner and the first click target can belong to different entries until the timer
-        // moves on.
-        webAddIndex = rd.Next(webAddList.Count);
 
         webAdd.MouseClick += (sender, e) =>
         {

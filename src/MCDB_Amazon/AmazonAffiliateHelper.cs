@@ -24,6 +24,8 @@ namespace MCDB_Amazon
     {
         private static readonly string AffiliateTrackingId = "YOUR_TRACKING_ID";
         private static readonly string AmazonAssociateUrl = "https://www.amazon.jp/gp/product/{0}/?tag={1}";
+        // 検索ページのアドレス ({0} にキーワード)
+        public static string AmazonSearchUrl = "https://www.amazon.jp/s?k={0}&ref=nb_sb_noss";
 
         public static async Task<List<AmazonAffiliateProduct>> GetRecommendedProductsAsync(string keyword)
         {
@@ -32,7 +34,7 @@ namespace MCDB_Amazon
             {
                 // A null keyword is sent as an empty search, and the escaping keeps spaces and
                 // symbols from breaking the query string.
-                var response = await httpClient.GetAsync($"https://www.amazon.jp/s?k={Uri.EscapeDataString(keyword ?? "")}&ref=nb_sb_noss");
+                var response = await httpClient.GetAsync(string.Format(AmazonSearchUrl, Uri.EscapeDataString(keyword ?? "")));
                 var html = await response.Content.ReadAsStringAsync();
 
                 var doc = new HtmlDocument();
