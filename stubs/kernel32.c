@@ -90,11 +90,12 @@ uint32_t GetPrivateProfileStringW(const uint16_t *app, const uint16_t *key, cons
     char *value = def ? to_utf8(def) : strdup("");
     int n = read_lines(path, &lines), in_section = 0;
     for (int i = 0; i < n; i++) {
+        char *found;
         if (is_section(lines[i], NULL))
             in_section = is_section(lines[i], section);
-        else if (in_section && key_value(lines[i], name)) {
+        else if (in_section && (found = key_value(lines[i], name))) {
             free(value);
-            value = strdup(key_value(lines[i], name));
+            value = strdup(found);
             break;
         }
     }

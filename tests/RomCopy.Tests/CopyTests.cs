@@ -46,7 +46,7 @@ namespace RomCopy.Tests
                 {
                     title = list.Text;
                     text = Ui.Field<TextBox>(list, "romFileList").Text;
-                    Ui.Button(list, Resource.LABEL_CLOSE).PerformClick();
+                    Ui.Button(list, Ui.Text("LABEL_CLOSE")).PerformClick();
                 }))
                 {
                     form.Show();
@@ -54,7 +54,7 @@ namespace RomCopy.Tests
                     Ui.Field<Button>(form, "sourceRomListShowButton").PerformClick();
                 }
             });
-            Assert.Equal("neogeo" + Resource.FORM_TITLE_ROMLIST, title);
+            Assert.Equal("neogeo" + Ui.Text("FORM_TITLE_ROMLIST"), title);
             Assert.StartsWith("neogeo.zip\r\nmslug.zip\r\n", text);
             Assert.Equal(41, text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
         }
@@ -69,7 +69,6 @@ namespace RomCopy.Tests
             var seen = ClickCopy(dir, form =>
             {
                 Ui.Field<TextBox>(form, "destPathTextBox").Text = dest;
-                Ui.Field<List<MachineSetting>>(form, "machineSettings").Single(m => m.machineName == "cps2").machineSourcePath = source;
                 Ui.Field<TextBox>(form, "sourcePathTextBox").Text = source;
             },
                 Dialogs.Press("OK"), Dialogs.Press("Yes"), list =>
@@ -77,7 +76,7 @@ namespace RomCopy.Tests
                     missing = Ui.Field<TextBox>(list, "missingFiles").Text;
                     list.Close();
                 });
-            Assert.Equal(new[] { Resource.MSG_CONFIRM_COPY + "\r\n" + Resource.MSG_TARGET_DIR + dest + "\\cps2", Resource.MSG_SUCCESS_COPY, Resource.FORM_TITLE_FAILCOPYLIST }, seen);
+            Assert.Equal(new[] { Ui.Text("MSG_CONFIRM_COPY") + "\r\n" + Ui.Text("MSG_TARGET_DIR") + dest + "\\cps2", Ui.Text("MSG_SUCCESS_COPY"), Ui.Text("FORM_TITLE_FAILCOPYLIST") }, seen);
             Assert.Equal(new[] { "ddtod.zip", "sfa.zip" }, Directory.GetFiles(Path.Combine(dest, "cps2")).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Equal("sfa.zip", File.ReadAllText(Path.Combine(dest, "cps2", "sfa.zip")));
             var notFound = missing.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
@@ -93,7 +92,7 @@ namespace RomCopy.Tests
             var source = Source(dir, "sfa.zip");
             Action<ROMCopier> setSource = form => Ui.Field<TextBox>(form, "sourcePathTextBox").Text = source;
 
-            Assert.Equal(new[] { Resource.MSG_SET_TARGETPATH }, ClickCopy(dir, form =>
+            Assert.Equal(new[] { Ui.Text("MSG_SET_TARGETPATH") }, ClickCopy(dir, form =>
             {
                 setSource(form);
                 Ui.Field<TextBox>(form, "destPathTextBox").Text = "";
@@ -101,7 +100,7 @@ namespace RomCopy.Tests
             Assert.False(Directory.Exists(Path.Combine(dir, "cps2")));
 
             var dest = Path.Combine(dir, "dest");
-            Assert.Equal(new[] { Resource.MSG_NOEXIST_SOURCEPATH }, ClickCopy(dir, form =>
+            Assert.Equal(new[] { Ui.Text("MSG_NOEXIST_SOURCEPATH") }, ClickCopy(dir, form =>
             {
                 Ui.Field<TextBox>(form, "sourcePathTextBox").Text = Path.Combine(dir, "nowhere");
                 Ui.Field<TextBox>(form, "destPathTextBox").Text = dest;
@@ -109,7 +108,7 @@ namespace RomCopy.Tests
             Assert.False(Directory.Exists(dest));
 
             File.WriteAllText(dest, "a file, not a folder");
-            Assert.Equal(new[] { Resource.MSG_FAIL_MAKE_TARGETDIR }, ClickCopy(dir, form =>
+            Assert.Equal(new[] { Ui.Text("MSG_FAIL_MAKE_TARGETDIR") }, ClickCopy(dir, form =>
             {
                 setSource(form);
                 Ui.Field<TextBox>(form, "destPathTextBox").Text = dest;
@@ -118,7 +117,7 @@ namespace RomCopy.Tests
             var blocked = Path.Combine(dir, "blocked");
             Directory.CreateDirectory(Path.Combine(blocked, "cps2"));
             Process.Start("ln", "-s /dev/full " + Path.Combine(blocked, "cps2", "sfa.zip")).WaitForExit();
-            Assert.Equal(new[] { Resource.MSG_FAIL_COPY }, ClickCopy(dir, form =>
+            Assert.Equal(new[] { Ui.Text("MSG_FAIL_COPY") }, ClickCopy(dir, form =>
             {
                 setSource(form);
                 Ui.Field<TextBox>(form, "destPathTextBox").Text = blocked;

@@ -24,7 +24,7 @@ namespace RomCopy.Tests
                 {
                     Ui.Field<ComboBox>(search, "targetItemComboBox").SelectedIndex = 1;
                     Ui.Field<Button>(search, "searchButton").PerformClick();
-                    Ui.Button(search, Resource.LABEL_CLOSE).PerformClick();
+                    Ui.Button(search, Ui.Text("LABEL_CLOSE")).PerformClick();
                 }))
                 using (var list = new MissingFileListForm(new List<string> { "sfa.zip", "19 xx.zip" }))
                 using (var empty = new MissingFileListForm(new List<string>()))
@@ -64,7 +64,7 @@ namespace RomCopy.Tests
                     foreach (var link in form.Controls.OfType<LinkLabel>())
                     {
                         Ui.Raise(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
-                        expected.Add(Resource.URL_BLOG);
+                        expected.Add(Ui.Text("URL_BLOG"));
                     }
             });
             Assert.Equal(expected.Count - 2, expected.Count(u => u.StartsWith("https://px.a8.net/")));

@@ -17,7 +17,7 @@ namespace RomCopy.Tests
             {
                 using (var form = new ROMCopier())
                 {
-                    Assert.Equal(Resource.APP_TITLE, form.Text);
+                    Assert.Equal(Ui.Text("APP_TITLE"), form.Text);
                     Assert.Equal(32, form.Icon.Width);
                     Assert.Equal("/roms/dest", Ui.Field<TextBox>(form, "destPathTextBox").Text);
                     var boards = Ui.Field<ComboBox>(form, "machineComboBox");

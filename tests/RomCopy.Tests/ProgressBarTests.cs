@@ -26,7 +26,7 @@ namespace RomCopy.Tests
                 timer.Start();
                 ProgressBarWindow.ShowProgressBar();
             });
-            Assert.Equal(Resource.FORM_TITLE_COPYING, title);
+            Assert.Equal(Ui.Text("FORM_TITLE_COPYING"), title);
             Assert.Equal(ProgressBarStyle.Marquee, style);
         }
     }

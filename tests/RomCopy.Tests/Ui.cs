@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -28,7 +29,11 @@ namespace RomCopy.Tests
             return dir;
         }
 
-        public static string SettingsFile(string dir) => Path.Combine(dir, Resource.FILENAME_SETTING_INI);
+        static readonly ResourceManager Resources = new ResourceManager("RomCopy.Resource", typeof(ROMCopier).Assembly);
+
+        public static string Text(string name) => Resources.GetString(name);
+
+        public static string SettingsFile(string dir) => Path.Combine(dir, Text("FILENAME_SETTING_INI"));
 
         public static void Run(string dir, Action body)
         {
