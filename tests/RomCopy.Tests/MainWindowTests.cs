@@ -72,7 +72,7 @@ namespace RomCopy.Tests
         {
             var dir = Ui.NewFolder("/roms/dest", "cps2_SourcePath=/roms/cps2");
             var picked = Directory.CreateDirectory(Path.Combine(dir, "picked")).FullName;
-            File.WriteAllBytes(Path.Combine(picked, "sfa.zip"), new byte[1 << 26]);
+            using (var file = File.Create(Path.Combine(picked, "sfa.zip"))) file.SetLength(1 << 26);
             Action<Form> choosePicked = dialog =>
             {
                 var tree = dialog.Controls.OfType<TreeView>().First();
