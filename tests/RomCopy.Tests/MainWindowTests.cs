@@ -51,7 +51,7 @@ namespace RomCopy.Tests
         [Fact]
         public void BoardSwitchShowsItsSourceFolderAndSize()
         {
-            var neogeo = Path.Combine(Path.GetTempPath(), "romcopy-" + Guid.NewGuid().ToString("N"));
+            var neogeo = Ui.NewFolder();
             Directory.CreateDirectory(Path.Combine(neogeo, "sub"));
             using (var file = File.Create(Path.Combine(neogeo, "sub", "big.zip"))) file.SetLength(1610612736);
             File.WriteAllText(Path.Combine(neogeo, "kof98.zip"), "");
