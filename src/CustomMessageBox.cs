@@ -31,9 +31,14 @@ public class CustomMessageBox
         IntPtr threadId = WinAPI.GetCurrentThreadId();
         // The hook must be installed before MessageBox.Show, because it is only thread-local and
         // must already exist when the box window is created.
-        m_hHook = WinAPI.SetWindowsHookEx(WH_CBT, new WinAPI.HOOKPROC(HookProc), hInstance, threadId);
+        // The delegate is kept alive until the box closes, so the native hook never calls a
+        // collected callback.
+        WinAPI.HOOKPROC hookProc = new WinAPI.HOOKPROC(HookProc);
+        m_hHook = WinAPI.SetWindowsHookEx(WH_CBT, hookProc, hInstance, threadId);
 
-        return MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon);
+        DialogResult result = MessageBox.Show(m_ownerWindow, messageBoxText, caption, button, icon);
+        GC.KeepAlive(hookProc);
+        return result;
     }
 
 

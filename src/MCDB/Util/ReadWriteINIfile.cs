@@ -32,9 +32,8 @@ namespace MCDB.Util
         public string ReadINI(string name, string key)
         {
             StringBuilder Temp = new StringBuilder(510);
-            // Reads at most 255 characters although the buffer holds 510, so longer values come
-            // back cut short; a missing key yields the empty default.
-            GetPrivateProfileString(name, key, "", Temp, 255, this.path);
+            // Reads up to the buffer's capacity; a missing key yields the empty default.
+            GetPrivateProfileString(name, key, "", Temp, (uint)Temp.Capacity, this.path);
             return Temp.ToString();
         }
     }
