@@ -161,8 +161,7 @@ public class ROMCopier : Form
 
         sourcePathSizeLabel = new Label();
         sourcePathSizeLabel.Text = "0 MB";
-        var tmpLabel = sourcePathSizeLabel;
-        tmpLabel.Location = new System.Drawing.Point(machineComboBox.Location.X + machineComboBox.Size.Width + 10, machineComboBox.Location.Y + 4);
+        sourcePathSizeLabel.Location = new System.Drawing.Point(machineComboBox.Location.X + machineComboBox.Size.Width + 10, machineComboBox.Location.Y + 4);
 
         sourcePathSizeLabel.Size = new System.Drawing.Size(80, 20);
 
@@ -234,8 +233,7 @@ public class ROMCopier : Form
         // コピー
         copyButton = new Button();
         copyButton.Size = new System.Drawing.Size(190, 30);
-        var tmpButton = copyButton;
-        tmpButton.Location = new System.Drawing.Point(groupMachineSetting.Location.X + groupMachineSetting.Size.Width - copyButton.Size.Width, groupMachineSetting.Location.Y + groupMachineSetting.Height + 10);
+        copyButton.Location = new System.Drawing.Point(groupMachineSetting.Location.X + groupMachineSetting.Size.Width - copyButton.Size.Width, groupMachineSetting.Location.Y + groupMachineSetting.Height + 10);
         copyButton.Text = RomCopy.Resource.BUTTON_RUN_COPY;
         copyButton.Click += CopyButton_Click;
         this.Controls.Add(copyButton);
@@ -247,17 +245,14 @@ public class ROMCopier : Form
         var sepLabel = new Label();
         sepLabel.Text = "";
 
-        var sepFt = sepLabel;
-        sepFt.Location = new System.Drawing.Point(0, copyButton.Location.Y + 20);
-        var sep = sepLabel;
-        sep.Size = new System.Drawing.Size(Size.Width*3, 1);
+        sepLabel.Location = new System.Drawing.Point(0, copyButton.Location.Y + 20);
+        sepLabel.Size = new System.Drawing.Size(Size.Width*3, 1);
         sepLabel.BorderStyle = BorderStyle.FixedSingle;
         this.Controls.Add(sepLabel);
 
         // アーケードアーカイブブログ用画像
         pictureBoxArcade = new PictureBox();
-        var tmp2 = pictureBoxArcade;
-        tmp2.Location = new System.Drawing.Point(sepLabel.Location.X + 20, sepLabel.Location.Y - 20);
+        pictureBoxArcade.Location = new System.Drawing.Point(sepLabel.Location.X + 20, sepLabel.Location.Y - 20);
         pictureBoxArcade.Size = new System.Drawing.Size(70, 90);
         pictureBoxArcade.Image = RomCopy.Resource.ArcadeImage;
         pictureBoxArcade.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -267,8 +262,7 @@ public class ROMCopier : Form
         //アーケードアーカイブ・ブログへのリンク
         linkBlogLabel = new LinkLabel();
         linkBlogLabel.Text = RomCopy.Resource.LABEL_BLOG_APPURL;
-        var tmp3 = linkBlogLabel;
-        tmp3.Location = new System.Drawing.Point(pictureBoxArcade.Location.X + pictureBoxArcade.Size.Width + 20, pictureBoxArcade.Location.Y + pictureBoxArcade.Size.Height - 50);
+        linkBlogLabel.Location = new System.Drawing.Point(pictureBoxArcade.Location.X + pictureBoxArcade.Size.Width + 20, pictureBoxArcade.Location.Y + pictureBoxArcade.Size.Height - 50);
         linkBlogLabel.Size = new System.Drawing.Size(260, 20);
         this.Controls.Add(linkBlogLabel);
         linkBlogLabel.LinkClicked += (sender, e) =>
@@ -279,8 +273,7 @@ public class ROMCopier : Form
         //ブログへのリンク
         linkBlogLabel = new LinkLabel();
         linkBlogLabel.Text = RomCopy.Resource.LABEL_BLOG_TITLE;
-        var tmp4 = linkBlogLabel;
-        tmp4.Location = new System.Drawing.Point(pictureBoxArcade.Location.X + pictureBoxArcade.Size.Width + 20, pictureBoxArcade.Location.Y + pictureBoxArcade.Size.Height - 30);
+        linkBlogLabel.Location = new System.Drawing.Point(pictureBoxArcade.Location.X + pictureBoxArcade.Size.Width + 20, pictureBoxArcade.Location.Y + pictureBoxArcade.Size.Height - 30);
         linkBlogLabel.Size = new System.Drawing.Size(260, 20);
         this.Controls.Add(linkBlogLabel);
         linkBlogLabel.LinkClicked += (sender, e) =>
@@ -291,11 +284,8 @@ public class ROMCopier : Form
         // ベース
         sepLabel.Text = "";
 
-        var sepFt2 = sepLabel;
-        sepFt2.Location = new System.Drawing.Point(0, linkBlogLabel.Location.Y + 40);
-
-        var sep2 = sepLabel;
-        sep2.Size = new System.Drawing.Size(Size.Width*3, 1);
+        sepLabel.Location = new System.Drawing.Point(0, linkBlogLabel.Location.Y + 40);
+        sepLabel.Size = new System.Drawing.Size(Size.Width*3, 1);
         sepLabel.BorderStyle = BorderStyle.FixedSingle;
         this.Controls.Add(sepLabel);
 
