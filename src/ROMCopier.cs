@@ -48,7 +48,7 @@ public class ROMCopier : Form
     private const string INI_GENERAL_TARGETPATH_KEY = "BaseTargetFolder";
 
     private const string INI_MODEL_SECTION = "MachineSetting";
-    private const string INI_MODEL_SOURCEPATH_KEY_PREFIX = "_SourcePath";
+    private const string INI_MODEL_SOURCEPATH_KEY_SUFFIX = "_SourcePath";
 
     private string[] groupNames = { "cps1", "cps2", "cps3", "neogeo", "naomi", "atomiswave", "model2" };
 
@@ -579,7 +579,7 @@ public class ROMCopier : Form
             // Source paths come only from the settings file, so a board with no saved key ends
             // with whatever ReadINI returns for a missing key, replacing the current-directory
             // default set in the constructor.
-            x.machineSourcePath = iniFile.ReadINI(INI_MODEL_SECTION, x.machineName + INI_MODEL_SOURCEPATH_KEY_PREFIX);
+            x.machineSourcePath = iniFile.ReadINI(INI_MODEL_SECTION, x.machineName + INI_MODEL_SOURCEPATH_KEY_SUFFIX);
         });
     }
 
@@ -596,7 +596,7 @@ public class ROMCopier : Form
 
         machineSettings.ForEach(x =>
         {
-            iniFile.WriteINI(INI_MODEL_SECTION, x.machineName + INI_MODEL_SOURCEPATH_KEY_PREFIX, x.machineSourcePath);
+            iniFile.WriteINI(INI_MODEL_SECTION, x.machineName + INI_MODEL_SOURCEPATH_KEY_SUFFIX, x.machineSourcePath);
         });
     }
 

@@ -12,7 +12,7 @@ namespace MCDB.Util
         public string path;
 
         [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringW", CharSet = CharSet.Unicode, SetLastError = true)]
-        private static extern uint WritePrivateProfileString(string lpAppName, string lpKeyName, StringBuilder lpReturnedString, string lpFileName);
+        private static extern uint WritePrivateProfileString(string lpAppName, string lpKeyName, StringBuilder lpString, string lpFileName);
         [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileStringW", CharSet = CharSet.Unicode, SetLastError = true)]
         private static extern uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName);
 
@@ -25,8 +25,8 @@ namespace MCDB.Util
         /// </summary>
         public void WriteINI(string name, string key, string value)
         {
-            StringBuilder SectionName = new StringBuilder(value);
-            WritePrivateProfileString(name, key, SectionName, this.path);
+            StringBuilder Value = new StringBuilder(value);
+            WritePrivateProfileString(name, key, Value, this.path);
         }
 
         public string ReadINI(string name, string key)
