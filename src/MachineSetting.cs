@@ -9,7 +9,7 @@ public class MachineSetting
         get
         {
             // Returns 0 for a missing path, the same as for an empty folder.
-            return Directory.Exists(this.machineSourcePath) == true ? GetDirectorySize(new DirectoryInfo(this.machineSourcePath)) : 0;
+            return Directory.Exists(this.machineSourcePath) ? GetDirectorySize(new DirectoryInfo(this.machineSourcePath)) : 0;
         }
     }
     /// <summary>

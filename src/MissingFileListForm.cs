@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -14,8 +13,6 @@ public class MissingFileListForm : Form
     private List<string> missingFileNameList;
     public MissingFileListForm(List<string> files)
     {
-        ComponentResourceManager resources = new ComponentResourceManager(typeof(ROMCopier));
-        this.missingFileNameList = new List<string>();
         this.missingFileNameList = files;
 
         this.Text = Resource.FORM_TITLE_FAILCOPYLIST;
@@ -49,7 +46,7 @@ public class MissingFileListForm : Form
         string fileList = "";
         files.ForEach(x =>
         {
-            fileList += x.ToString();
+            fileList += x;
             fileList += "\r\n";
         });
         this.missingFiles.Text = fileList;

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RomCopy;
@@ -16,7 +15,6 @@ public class RomListViewForm : Form
     /// </summary>
     public RomListViewForm(string machineName)
     {
-        var resources = new ComponentResourceManager(typeof(ROMCopier));
         this.Text = machineName + Resource.FORM_TITLE_ROMLIST;
         ShowIcon = false;
         ShowInTaskbar = false;
@@ -35,8 +33,8 @@ public class RomListViewForm : Form
         // A multiline TextBox breaks lines only on "\r\n", so each entry is joined with it.
         foreach (string line in romFile)
         {
-            text += line.ToString();
-            text += ("\r\n");
+            text += line;
+            text += "\r\n";
         }
         this.romFileList.Text = text;
         this.romFileList.Size = new Size((int)(this.romFileList.Font.Size) * 30, (int)(this.romFileList.Font.Size) * 30);

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
@@ -15,7 +14,6 @@ public class SearchForm : Form
     private Button searchButton;
     public SearchForm(List<string> files)
     {
-        var resources = new ComponentResourceManager(typeof(ROMCopier));
         this.Text = Resource.WEB_ROM_SEARCH;
         ShowInTaskbar = false;
         ShowIcon = false;
