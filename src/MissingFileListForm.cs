@@ -58,8 +58,7 @@ public class MissingFileListForm : Form
         FormBorderStyle = FormBorderStyle.FixedSingle;
         this.Size = new Size(this.missingFiles.Size.Width + 50, this.missingFiles.Size.Height + 90);
         this.searchButton.Select();
-        // Both boxes default to true, so these lines remove maximize and minimize.
-        this.MaximizeBox = !this.MaximizeBox;
-        this.MinimizeBox = !this.MinimizeBox;
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
     }
 }

@@ -36,9 +36,8 @@ public class ProgressBarWindow : Form
         this.Controls.Add(progressBar);
 
         this.Size = new Size(300, 80);
-        // ControlBox defaults to true, so this removes the close button and the user cannot
-        // dismiss the dialog.
-        this.ControlBox = !this.ControlBox;
+        // No close button, so the user cannot dismiss the dialog.
+        this.ControlBox = false;
         this.StartPosition = FormStartPosition.CenterParent;
         FormBorderStyle = FormBorderStyle.FixedSingle;
     }

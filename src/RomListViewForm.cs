@@ -53,9 +53,8 @@ public class RomListViewForm : Form
         FormBorderStyle = FormBorderStyle.FixedSingle;
         // With a 270 px box, the button is at Y = 290, so the height is 290 + 20 + 50 = 360.
         this.Size = new Size(this.romFileList.Size.Width + 50, this.closeButton.Location.Y + this.closeButton.Size.Height + 50);
-        // Both boxes default to true, so these lines remove maximize and minimize.
-        this.MaximizeBox = !this.MaximizeBox;
-        this.MinimizeBox = !this.MinimizeBox;
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
         this.closeButton.Select();
     }
 }

@@ -63,7 +63,7 @@ public class SearchForm : Form
         FormBorderStyle = FormBorderStyle.FixedSingle;
         // With a 270 px combo box, the close button sits at (300, 40), so the form is 450 by 110.
         this.Size = new Size(this.closeButton.Location.X + this.closeButton.Size.Width + 50, this.closeButton.Location.Y + this.closeButton.Size.Height + 50);
-        this.MaximizeBox = !this.MaximizeBox;
-        this.MinimizeBox = !this.MinimizeBox;
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
     }
 }
