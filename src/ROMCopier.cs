@@ -561,9 +561,6 @@ public class ROMCopier : Form
 
     private void LoadSettings()
     {
-        baseDestPathString = Directory.GetCurrentDirectory();
-        // The default assigned just above is overwritten at once; only the empty-string check
-        // below restores the current directory when the key is absent.
         baseDestPathString = iniFile.ReadINI(INI_GENERAL_SECTION, INI_GENERAL_TARGETPATH_KEY);
 
         // An empty or missing destination key falls back to the current working directory, so the
@@ -575,7 +572,6 @@ public class ROMCopier : Form
 
         machineSettings.ForEach(x =>
         {
-            x.machineSourcePath = "";
             // Source paths come only from the settings file, so a board with no saved key ends
             // with whatever ReadINI returns for a missing key, replacing the current-directory
             // default set in the constructor.

@@ -51,7 +51,7 @@ namespace MCDB_Amazon
                         var imageUrl = node.SelectSingleNode(".//img")?.GetAttributeValue("src", null);
 
                         var asin = "";
-                        var linkNode = node?.SelectSingleNode(".//a[contains(@href, '/dp/')]");
+                        var linkNode = node.SelectSingleNode(".//a[contains(@href, '/dp/')]");
                         if (linkNode != null)
                         {
                             var urlPath = linkNode.GetAttributeValue("href", null);
